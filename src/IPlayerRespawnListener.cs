@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IPlayerRespawnListener
+{
+    void OnPlayerRespawnInThisCheckpoint(Checkpoint checkpoint, Player player);
+}

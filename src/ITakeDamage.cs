@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ITakeDamage
+{
+    void TakeDamage(int damage, GameObject instigator);
+}
