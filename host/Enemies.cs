@@ -84,7 +84,7 @@ namespace Host
                     b.Speed = 10;
                     b.Damage = 5;
                     b.PDamage = 2;
-                    b.PInterval = 1;
+                    b.PInterval = 1.5f;
                     b.PTickAmount = 3;
                     b.TimeToLive = 3;
                     b.DestroyedEffect = Effect("PoisonSplash");

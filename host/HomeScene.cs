@@ -11,11 +11,11 @@ namespace Host
     {
         private static readonly string[] Categories = { "Sword", "Axe", "Dagger" };
         private static readonly (string db, string name)[] Items = { ("Item1", "Whetstone"), ("Item3", "Dragon Scale"), ("Item4", "Shadow Gem") };
-        private static readonly (string name, int level, int wood, int stone, int food, int strength, float speed, int item)[] Recipes =
+        private static readonly (string name, int level, int wood, int stone, int food, int item)[] Recipes =
         {
-            ("Short Sword", 1, 30, 40, 10, 10, 1.0f, -1), ("Long Sword", 2, 80, 90, 30, 18, 1.0f, -1), ("Great Sword", 3, 200, 250, 120, 30, 0.8f, 0),
-            ("Hand Axe", 1, 70, 30, 20, 14, 0.7f, -1), ("Battle Axe", 2, 140, 80, 50, 24, 0.7f, -1), ("War Axe", 3, 260, 180, 130, 38, 0.6f, 1),
-            ("Knife", 1, 40, 30, 30, 6, 1.6f, -1), ("Dirk", 2, 70, 80, 60, 11, 1.7f, -1), ("Stiletto", 3, 160, 170, 140, 18, 1.8f, 2),
+            ("Short Sword", 1, 30, 40, 10, -1), ("Long Sword", 2, 80, 90, 30, -1), ("Great Sword", 3, 200, 250, 120, 0),
+            ("Hand Axe", 1, 70, 30, 20, -1), ("Battle Axe", 2, 140, 80, 50, -1), ("War Axe", 3, 260, 180, 130, 1),
+            ("Knife", 1, 40, 30, 30, -1), ("Dirk", 2, 70, 80, 60, -1), ("Stiletto", 3, 160, 170, 140, 2),
         };
 
         private static string DBName(int k) { return Categories[k / 3].Substring(0, 1) + (k % 3 + 1); }
@@ -60,7 +60,7 @@ namespace Host
             Label(main.TasksActivator, "TasksText", "No tasks yet.");
             main.WorldMapActivator = Obj("WorldMapPanel", canvas);
             Button(main.WorldMapActivator, "MapTutorial", "Tutorial", () => main.loader.StartLoadingRemote("Tutorial"));
-            Button(main.WorldMapActivator, "MapArena", "Arena", () => main.loader.StartLoadingRemote("Tutorial"));
+            Button(main.WorldMapActivator, "MapArena", "Arena", () => main.loader.StartLoadingRemote("Arena"));
 
             var forge = main.BlacksmithActivator = Obj("BlacksmithPanel", canvas);
             var smith = forge.Add<HIBlacksmith>();
@@ -92,7 +92,8 @@ namespace Host
                 var r = Recipes[k];
                 Obj(r.name, smith.WeaponRecipes).Add<RecipeHolder>(h =>
                 {
-                    (h.DBName, h.Blevel, h.Wcost, h.Scost, h.Fcost, h.Strenght, h.Speed) = (DBName(k), r.level, r.wood, r.stone, r.food, r.strength, r.speed);
+                    (h.DBName, h.Blevel, h.Wcost, h.Scost, h.Fcost) = (DBName(k), r.level, r.wood, r.stone, r.food);
+                    (h.Strenght, h.Speed) = (PlayerRig.Weapons[k].damage, PlayerRig.Weapons[k].speed);
                     h.DBNamePreviousWeapon = k % 3 == 0 ? "" : DBName(k - 1);
                     h.ItemRequired = r.item >= 0;
                     if (h.ItemRequired)

@@ -62,8 +62,8 @@ namespace Host
             {
                 r.Cache = rig.Cache;
                 r.SpecialName = "Item1";
-                r.DisplayName = "Ancient Relic";
-                r.SpecialImg = Art("AncientRelic");
+                r.DisplayName = "Whetstone";
+                r.SpecialImg = Art("Whetstone");
                 r.CollectSound = Clip("RelicCollect");
                 r.CollectEffect = Effect("RelicSparkle");
             });

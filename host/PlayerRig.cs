@@ -16,8 +16,9 @@ namespace Host
         public readonly LoadScene Loader;
         public readonly GameObject Canvas;
 
-        // Weapon stats by name: type, damage, seconds between attacks, animation speed.
-        private static readonly (string name, string type, int damage, float speed, float animation)[] Weapons =
+        // Weapon stats by name: type, damage, seconds between attacks, animation speed. The blacksmith's
+        // recipes show the same strength and speed.
+        internal static readonly (string name, string type, int damage, float speed, float animation)[] Weapons =
         {
             ("S1", "S", 1, 0.5f, 1f), ("S2", "S", 2, 0.45f, 1.1f), ("S3", "S", 3, 0.4f, 1.2f),
             ("A1", "A", 1, 0.8f, 0.8f), ("A2", "A", 2, 0.75f, 0.85f), ("A3", "A", 3, 0.7f, 0.9f),

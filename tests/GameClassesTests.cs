@@ -56,27 +56,6 @@ public class GameClassesTests
     }
 
     [Fact]
-    public void KillPlayerBringsThePlayerBackAtTheLastCheckpointWithItsHealthPacks()
-    {
-        var (game, player) = Level();
-        player.transform.position = new Vector3(53, 1, 0);
-        game.Do("press Right", "wait 1.3");
-        Assert.False(game.Find<GiveHealth>("HealthPack2").gameObject.activeSelf);
-        Assert.Equal(LevelManager.Instance.CurrentCheckpoint, game.Find<Checkpoint>("Checkpoint2"));
-        game.Do("release Right");
-        player.TakeDamage(20, null);
-        LevelManager.Instance.KillPlayer();
-        Assert.True(player.IsDead);
-        game.Do("wait 1.4");
-        Assert.True(player.IsDead);
-        game.Do("wait 0.2");
-
-        Assert.False(player.IsDead);
-        Assert.Equal((53f, 1f, 150), (player.transform.position.x, player.transform.position.y, player.Health));
-        Assert.True(game.Find<GiveHealth>("HealthPack2").gameObject.activeSelf);
-    }
-
-    [Fact]
     public void AFloatingTextGoesAwayWhenItsTimeRunsOut()
     {
         var (game, player) = Level();

@@ -1,0 +1,194 @@
+// The level's jobs (J10 to J16, J19) in the Tutorial scene that the host builds, and the rules they
+// rest on.
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class LevelTests
+{
+    private readonly GameRun game = new GameRun();
+    private Player player;
+
+    private void Start(string difficulty = "Normal", string weapon = "Sword")
+    {
+        game.NewGame(difficulty: difficulty, weapon: weapon);
+        player = game.Find<Player>("Player");
+    }
+
+    private void PlaceAt(float x) { player.transform.position = new Vector3(x, 1, 0); }
+
+    private GameObject Hitbox { get { return player.transform.FindChild("AttackCollider").gameObject; } }
+
+    [Fact]
+    public void ThePlayerTakesWeaponAndHealthFromTheSlotAndAttacksAtTheWeaponsPace()
+    {
+        Start("Easy", "Dagger");
+        Assert.Equal((200, 200, 1, 0.3f), (player.MaxHealth, player.Health, player._Damage, player._Speed));
+        Assert.Equal(new[] { "D1" }, player.WeaponParent.GetComponentsInChildren<WeaponCache>().Select(w => w.name));
+        Assert.Equal(1.5f, player.Animator.Parameters["AttackSpeedMultiplier"]);
+
+        game.Do("press Right", "wait 1", "release Right", "key N", "key N", "wait 0.4");
+        Assert.False(game.Printed("[sound] Break"));
+        game.Do("key N", "wait 0.3");
+        Assert.True(game.Printed("[sound] Break"));
+        game.Lines.Clear();
+        game.Do("press Jump", "wait 1");
+        Assert.True(game.Printed("[sound] Footstep1"));
+    }
+
+    [Fact]
+    public void HazardsHurtAndKnockBackOncePerInvulnerabilityWithBarFlashAndFloatingDamage()
+    {
+        Start();
+        PlaceAt(20.6f);
+        game.Do("press Right", "wait 0.05");
+        Assert.Equal(140, player.Health);
+        var screen = game.Screen();
+        Assert.Contains("drawn: text \"-10\"", screen);
+        Assert.Contains("image DamageFlash shown sprite none colour RGBA(0.70, 0.14, 0.00, 0.52)", screen);
+        Assert.Contains("world: HealthBarForeground", screen);
+        Assert.Contains("scale (0.93, 1, 1)", screen);
+        game.Do("wait 0.3");
+        Assert.True(player.transform.position.x < 20);
+        game.Do("wait 0.6", "release Right");
+        Assert.Equal(140, player.Health);
+
+        foreach (var (x, health) in new[] { (30.2f, 125), (36.2f, 115) })
+        {
+            game.Do("wait 1.2");
+            PlaceAt(x);
+            game.Do("wait 0.3");
+            Assert.Equal(health, player.Health);
+        }
+    }
+
+    [Fact]
+    public void HealingIsCappedAndTheJumpPlatformThrowsThePlayerUp()
+    {
+        Start();
+        player.TakeDamage(30, null);
+        PlaceAt(24.5f);
+        game.Do("wait 0.2", "press Right", "wait 0.3");
+        Assert.Equal(150, player.Health);
+        Assert.False(game.Find<GiveHealth>("HealthPack").gameObject.activeSelf);
+        Assert.Contains("drawn: text \"+75\"", game.Screen());
+
+        PlaceAt(41.5f);
+        game.Do("wait 0.5");
+        Assert.True(game.Printed("[sound] Boing"));
+        Assert.True(player.transform.position.y > 5);
+    }
+
+    [Fact]
+    public void DeathBringsThePlayerBackAtTheLastCheckpointWithItsHealthPacks()
+    {
+        Start();
+        player.TakeDamage(150, null);
+        Assert.True(player.IsDead);
+        Assert.True(game.Printed("[sound] PlayerDeath"));
+        game.Do("wait 1.6");
+        Assert.Equal((2f, 150), (player.transform.position.x, player.Health));
+
+        PlaceAt(53);
+        game.Do("press Right", "wait 1.3");
+        Assert.False(game.Find<GiveHealth>("HealthPack2").gameObject.activeSelf);
+        game.Do("wait 0.6");
+        Assert.True(player.IsDead);
+        game.Do("release Right", "wait 1.6");
+        Assert.False(player.IsDead);
+        Assert.Equal((53f, 1f, 150), (player.transform.position.x, player.transform.position.y, player.Health));
+        Assert.True(game.Find<GiveHealth>("HealthPack2").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void EnemiesHurtOnTouchAndPayTheirFoodWhenTheSwingsKillThem()
+    {
+        Start();
+        PlaceAt(102);
+        game.Do("wait 0.1");
+        Assert.Equal(140, player.Health);
+
+        PlaceAt(58.4f);
+        var frog = game.Find<FrogAI>("Frog");
+        game.Do("key N", "wait 0.2");
+        Assert.Equal(1, frog.Health);
+        frog.TakeDamage(1, Hitbox);
+        frog.TakeDamage(1, Hitbox);
+        var bull = game.Find<BullAIOverhaul>("Bull");
+        var insect = game.Find<InsectAI>("Insect");
+        for (int i = 0; i < 4; i++)
+            bull.TakeDamage(1, Hitbox);
+        for (int i = 0; i < 3; i++)
+            insect.TakeDamage(1, Hitbox);
+        game.Do("wait 0.1");
+
+        Assert.True(frog.IsDead && bull.IsDead && insect.IsDead);
+        Assert.Equal(35, game.Find<ResourceCacheAndOverlay>("Canvas").GatheredFood);
+        var screen = game.Screen();
+        Assert.Contains("text Food: \"135\"", screen);
+        Assert.Contains("drawn: text \"+15 Food!\"", screen);
+    }
+
+    [Fact]
+    public void APoisonBoltTicksUntilItRunsOutOrThePlayerIsHealed()
+    {
+        Start();
+        var insect = game.Find<InsectAI>("Insect");
+        var poison = player.GetComponent<PoisonDamage>();
+        void Bolt()
+        {
+            PlaceAt(24.3f);
+            Object.Instantiate(insect.Projectile, new Vector3(22.5f, 1, 0), Quaternion.identity).Initialize(insect.gameObject, Vector2.right, default);
+            game.Do("wait 0.3");
+        }
+
+        Bolt();
+        Assert.Equal(145, player.Health);
+        Assert.Contains("image DamageFlash shown sprite none colour RGBA(0.02, 0.28, 0.00, 0.28)", game.Screen());
+        game.Do("wait 7.5");
+        Assert.Equal(137, player.Health);
+        Assert.False(poison.PoisonActive);
+        Assert.True(game.Printed("[sound] PoisonSplat"));
+
+        Bolt();
+        game.Do("wait 1.5");
+        Assert.Equal(130, player.Health);
+        PlaceAt(24.9f);
+        game.Do("press Right", "wait 0.3", "release Right", "wait 3");
+        Assert.Equal(150, player.Health);
+        Assert.False(poison.PoisonActive);
+    }
+
+    [Fact]
+    public void BreakablesNeedTwoSwingsAndTheRelicRecordsItsItem()
+    {
+        Start();
+        var cache = game.Find<ResourceCacheAndOverlay>("Canvas");
+        game.Find<ResourceEditLocal>("StoneRock").TakeDamage(5, game.Find<Spikes>("Spikes").gameObject);
+        PlaceAt(7);
+        game.Do("key N", "wait 0.6");
+        Assert.True(game.Find<ResourceEditLocal>("WoodCrate").gameObject.activeSelf);
+        game.Do("key N", "wait 0.4");
+        Assert.Equal(5, cache.GatheredWood);
+        Assert.Contains("drawn: text \"+5 Wood!\"", game.Screen());
+
+        PlaceAt(10);
+        game.Do("key N", "wait 0.6");
+        Assert.True(game.Find<ResourceEditLocal>("StoneRock").gameObject.activeSelf);
+        PlaceAt(16);
+        game.Do("key N", "wait 0.6", "key N", "wait 0.4");
+        Assert.Equal(("Item2", 7), (cache.SName, cache.GatheredWood));
+        Assert.Contains("image Item shown sprite IronOre", game.Screen());
+
+        PlaceAt(108.5f);
+        game.Do("press Right", "wait 0.3");
+        Assert.True(game.Printed("[sound] RelicCollect"));
+        Assert.Equal(("Item1", "Whetstone"), (cache.SName, cache.SDisplay));
+        var screen = game.Screen();
+        Assert.Contains("text Wood: \"107\"", screen);
+        Assert.Contains("image Item shown sprite Whetstone", screen);
+    }
+}
