@@ -16,6 +16,7 @@ namespace Host
         public const string Help = "commands: click NAME | type NAME TEXT | set NAME VALUE | press NAME | release NAME | key KEY | wait SECONDS | show";
 
         private readonly Action<string> write;
+        private bool loaded;
 
         public Shell(Action<string> write)
         {
@@ -27,6 +28,11 @@ namespace Host
             SceneManager.Builders["HomeInstance"] = HomeScene.Build;
             SceneManager.Builders["Tutorial"] = LevelScene.Build;
             SceneManager.Builders["Arena"] = ArenaScene.Build;
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                write("[scene] " + scene.name);
+                loaded = true;
+            };
             SceneManager.LoadSceneAsync("MainMenu");
             Frames(1);
         }
@@ -101,13 +107,10 @@ namespace Host
         {
             for (int i = 0; i < count && !Quit; i++)
             {
-                string scene = SceneManager.GetActiveScene().name;
+                loaded = false;
                 Engine.Step(FrameTime);
-                if (scene != SceneManager.GetActiveScene().name)
-                {
-                    write("[scene] " + SceneManager.GetActiveScene().name);
+                if (loaded)
                     Engine.Step(FrameTime);
-                }
             }
             if (Quit)
                 write("[quit]");

@@ -191,4 +191,108 @@ public class LevelTests
         Assert.Contains("text Wood: \"107\"", screen);
         Assert.Contains("image Item shown sprite Whetstone", screen);
     }
+
+    [Fact]
+    public void FinishingTheLevelShowsTheTotalsAndTheItemSavesAndContinuesHome()
+    {
+        Start();
+        PlaceAt(7);
+        game.Do("key N", "wait 0.6", "key N", "wait 0.4");
+        PlaceAt(108.5f);
+        game.Do("press Right", "wait 0.3", "release Right");
+        PlaceAt(121.2f);
+        game.Do("wait 0.1");
+
+        Assert.Equal(0, Time.timeScale);
+        var screen = game.Screen();
+        foreach (var shown in new[] { "text GatheredWood: \"+5\"", "text TotalWood: \"105\"", "text SpecialItem: \"Whetstone\"",
+            "image SpecialImage shown sprite Whetstone", "button Continue \"Continue\"\n" })
+            Assert.Contains(shown, screen);
+        Assert.DoesNotContain("AlreadyObtained", screen);
+        Assert.Equal(new[] { 1, 105, 1, 0 }, new[] { "1LEVEL1", "1WOOD", "1ITEM1", "1COIN" }.Select(key => PlayerPrefs.GetInt(key)));
+        game.Do("click Continue");
+        Assert.Equal(("HomeInstance", 1f), (SceneManager.GetActiveScene().name, Time.timeScale));
+    }
+
+    [Fact]
+    public void ACoinComesWithLevelTwoAndAnItemAlreadyOwnedShowsThePanel()
+    {
+        Start();
+        GameInformation.Item1 = true;
+        game.Find<LevelCompleted>("LevelEnd").selection = LevelCompleted.LevelToComplete.L2;
+        PlaceAt(108.5f);
+        game.Do("press Right", "wait 0.3", "release Right");
+        PlaceAt(121.2f);
+        game.Do("wait 0.1");
+        Assert.Contains("text AlreadyObtainedText", game.Screen());
+        Assert.Equal((1, 1, 0), (PlayerPrefs.GetInt("1COIN"), PlayerPrefs.GetInt("1LEVEL2"), PlayerPrefs.GetInt("1LEVEL1")));
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndEachWayOutAsksFirst()
+    {
+        Start();
+        game.Do("click Pause", "press Right", "wait 0.5");
+        Assert.Equal((0f, 2f), (Time.timeScale, player.transform.position.x));
+        Assert.Contains("text PlayingAs: \"Playing as: Alice\"", game.Screen());
+        game.Do("click Resume", "wait 0.3", "release Right");
+        Assert.True(Time.timeScale == 1 && player.transform.position.x > 2);
+
+        game.Do("click Pause", "click Restart");
+        Assert.Contains("text Warning: \"Are you sure you want to restart", game.Screen());
+        game.Do("click Decline");
+        Assert.Contains("button Resume", game.Screen());
+        game.Do("click Restart", "click Confirm");
+        Assert.Equal(2, game.Lines.Count(l => l == "[scene] Tutorial"));
+        game.Do("click Pause", "click Town", "click Confirm");
+        Assert.Equal(("HomeInstance", 1f), (SceneManager.GetActiveScene().name, Time.timeScale));
+        game.Do("click WorldMap", "click MapTutorial", "click Pause", "click ToMainMenu", "click Confirm");
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.Null(GameInformation.PlayerName);
+    }
+
+    [Fact]
+    public void TheCameraFollowsAndShakesEffectsGoAndTheTripwireRemovesTheBoulder()
+    {
+        Start();
+        var camera = game.Find<Camera>("Main Camera").transform;
+        player.TakeDamage(10, null);
+        game.Do("wait 0.05");
+        Assert.NotEqual(0, camera.localPosition.x);
+        Assert.Contains(Engine.SceneObjects(), g => g.name == "Ouch(Clone)");
+        game.Do("wait 0.6");
+        Assert.Equal((0f, 0f), (camera.localPosition.x, camera.localPosition.y));
+        Assert.Equal(player.transform.position.x, camera.position.x);
+        Assert.Equal(player.transform.position.y + 2, camera.position.y);
+        Assert.DoesNotContain(Engine.SceneObjects(), g => g.name == "Ouch(Clone)");
+
+        PlaceAt(113);
+        game.Do("press Right", "wait 0.3");
+        Assert.DoesNotContain(Engine.SceneObjects(), g => g.name == "Boulder" || g.name == "Tripwire");
+
+        var path = game.Find<PathDefinition>("PatrolPath");
+        var walk = path.GetPathEnumerator();
+        var names = Enumerable.Range(0, 6).Select(i => { walk.MoveNext(); return walk.Current.name.Substring(9); });
+        Assert.Equal("123212", string.Concat(names));
+        Gizmos.Lines.Clear();
+        path.OnDrawGizmos();
+        Assert.Equal(2, Gizmos.Lines.Count);
+    }
+
+    [Fact]
+    public void TheDebugObjectForcesItsWeaponAndCameraModeAndShowsItsPanel()
+    {
+        LevelScene.DebugWeapon = "D3";
+        try
+        {
+            Start();
+        }
+        finally
+        {
+            LevelScene.DebugWeapon = null;
+        }
+        Assert.Equal(("D3", "D", 1), (GameInformation.ActiveWeapon, player._WeaponType, PlayerPrefs.GetInt("CAMERAMODE")));
+        Assert.Contains("text DebugText: \"DEBUG\"", game.Screen());
+        Assert.True(game.Printed("DEBUG SCRIPT ACTIVE!"));
+    }
 }

@@ -11,7 +11,7 @@ public class MainMenuTests
     {
         var game = new GameRun();
         Assert.True(game.Printed("Initialization Complete"));
-        Assert.Equal(new[] { 1, 170, 0, 1 }, new[] { "FIRSTSTART", "CONTROLOPACITY", "CAMERAMODE", "ARENASOUND" }.Select(PlayerPrefs.GetInt));
+        Assert.Equal(new[] { 1, 170, 0, 1 }, new[] { "FIRSTSTART", "CONTROLOPACITY", "CAMERAMODE", "ARENASOUND" }.Select(key => PlayerPrefs.GetInt(key)));
         game.Do("click Options", "set Opacity 90", "click Back").Restart();
         Assert.False(game.Printed("Initialization Complete"));
         Assert.Equal(90, PlayerPrefs.GetInt("CONTROLOPACITY"));

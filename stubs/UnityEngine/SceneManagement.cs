@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -15,6 +16,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    public enum LoadSceneMode { Single, Additive }
+
     public struct Scene
     {
         public string name { get; internal set; }
@@ -24,6 +27,8 @@ namespace UnityEngine.SceneManagement
     {
         /// <summary>Host hook: builds each scene's objects by the scene's name.</summary>
         public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>();
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         private static string active = "";
         private static (string name, AsyncOperation operation)? pending;
@@ -47,6 +52,7 @@ namespace UnityEngine.SceneManagement
         {
             active = "";
             pending = null;
+            sceneLoaded = null;
         }
 
         // Everything not kept by DontDestroyOnLoad goes, the new scene is built and woken, and every
@@ -76,6 +82,7 @@ namespace UnityEngine.SceneManagement
                 Engine.Send(b, "OnLevelWasLoaded", index);
             operation.isDone = true;
             operation.progress = 1f;
+            sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
         }
     }
 }
