@@ -118,16 +118,15 @@ namespace Host
 
         private bool Set(string name, string value)
         {
-            var go = Find<Selectable>(name);
-            if (go == null)
+            var widget = Find<Selectable>(name);
+            if (widget == null)
                 return false;
-            float number;
-            bool isNumber = float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
-            if (go is Slider slider && isNumber)
+            bool isNumber = float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var number);
+            if (widget is Slider slider && isNumber)
                 slider.value = number;
-            else if (go is Toggle toggle && (value == "on" || value == "off"))
+            else if (widget is Toggle toggle && (value == "on" || value == "off"))
                 toggle.isOn = value == "on";
-            else if (go is Dropdown dropdown && dropdown.options.Any(o => o.text == value))
+            else if (widget is Dropdown dropdown && dropdown.options.Any(o => o.text == value))
                 dropdown.value = dropdown.options.FindIndex(o => o.text == value);
             else
             {

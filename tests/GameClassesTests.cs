@@ -50,6 +50,7 @@ public class GameClassesTests
         game.Do("wait 0.3");
 
         Assert.NotNull(onOwner);
+        Assert.False(game.Printed("[exception]"));
         Assert.True(intoWall == null && intoPlayer == null);
         Assert.Equal(145, player.Health);
         Assert.True(player.GetComponent<PoisonDamage>().PoisonActive);
