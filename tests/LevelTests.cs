@@ -32,7 +32,7 @@ public class LevelTests
 
         game.Do("press Right", "wait 1", "release Right", "key N", "key N", "wait 0.4");
         Assert.False(game.Printed("[sound] Break"));
-        game.Do("key N", "wait 0.3");
+        game.Do("press Attack", "wait 0.3");
         Assert.True(game.Printed("[sound] Break"));
         game.Lines.Clear();
         game.Do("press Jump", "wait 1");
