@@ -22,7 +22,6 @@ namespace Host
 
         public static void Build()
         {
-            Kit.Controls.Clear();
             var canvas = Obj("Canvas");
             var main = canvas.Add<HIMain>();
             main.loader = Loader(canvas);

@@ -10,7 +10,7 @@ namespace Host
 {
     public static class Kit
     {
-        /// <summary>The on-screen controls of the running scene: what holding and letting go do.</summary>
+        /// <summary>The on-screen controls of the running scene: what holding and letting go do. The shell empties it before each scene is built.</summary>
         public static readonly Dictionary<string, (Action press, Action release)> Controls = new Dictionary<string, (Action, Action)>();
 
         public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0)
@@ -79,12 +79,11 @@ namespace Host
             return go;
         }
 
-        public static BoxCollider2D Box(GameObject go, float width, float height, bool trigger, float offsetY = 0)
+        public static BoxCollider2D Box(GameObject go, float width, float height, bool trigger)
         {
             return go.Add<BoxCollider2D>(b =>
             {
                 b.size = new Vector2(width, height);
-                b.offset = new Vector2(0, offsetY);
                 b.isTrigger = trigger;
             });
         }

@@ -10,7 +10,6 @@ namespace Host
     {
         public static void Build()
         {
-            Kit.Controls.Clear();
             Obj("GameInformation").Add<GameInformation>();
             var canvas = Obj("Canvas");
             var menu = canvas.Add<MainMenu>();

@@ -27,7 +27,6 @@ namespace Host
 
         public PlayerRig(float x)
         {
-            Kit.Controls.Clear();
             Sfx = Obj("SFX").Add<SFXManager>(s =>
             {
                 foreach (var field in typeof(SFXManager).GetFields())

@@ -24,10 +24,12 @@ namespace Host
             Engine.Reset();
             Engine.Output += write;
             SceneManager.Builders.Clear();
-            SceneManager.Builders["MainMenu"] = MainMenuScene.Build;
-            SceneManager.Builders["HomeInstance"] = HomeScene.Build;
-            SceneManager.Builders["Tutorial"] = LevelScene.Build;
-            SceneManager.Builders["Arena"] = ArenaScene.Build;
+            foreach (var (name, build) in new (string, Action)[] { ("MainMenu", MainMenuScene.Build), ("HomeInstance", HomeScene.Build), ("Tutorial", LevelScene.Build), ("Arena", ArenaScene.Build) })
+                SceneManager.Builders[name] = () =>
+                {
+                    Kit.Controls.Clear();
+                    build();
+                };
             SceneManager.sceneLoaded += (scene, mode) =>
             {
                 write("[scene] " + scene.name);
