@@ -9,16 +9,17 @@ namespace Host
     {
         private static GameObject Body(string name, float x, float width, float height, float gravity)
         {
-            var go = Obj(name, null, x, height / 2);
+            // The transform stands at the feet, as the sprite's pivot would, and the box above it.
+            var go = Obj(name, null, x, 0);
             go.Add<SpriteRenderer>(r => r.sprite = Art(name));
-            Box(go, width, height, true);
+            Box(go, width, height, true).offset = new Vector2(0, height / 2);
             go.Add<CharacterController2D>(c => c.Gravity = gravity);
             return go;
         }
 
         public static GameObject Frog(PlayerRig rig, float x, ResourceCacheAndOverlay cache)
         {
-            var go = Body("Frog", x, 1.5f, 1.2f, -100);
+            var go = Body("Frog", x, 1.5f, 1.5f, -100);
             go.Add<FrogAI>(f =>
             {
                 f.Speed = 3;
@@ -66,7 +67,7 @@ namespace Host
                 b.CamShake = go.Add<CameraShake>(c => c.MainCamera = rig.Camera);
                 b.CamShakeAmt = 0.3f;
                 b.CamShakeLenght = 0.4f;
-                b.EffectLocation = Obj("Horns", go, -1.3f, 0);
+                b.EffectLocation = Obj("Horns", go, -1.3f, 0.9f);
                 b.CollisionEffect = Effect("WallImpact");
             });
             return go;
@@ -74,7 +75,7 @@ namespace Host
 
         public static GameObject Insect(PlayerRig rig, float x, ResourceCacheAndOverlay cache)
         {
-            var go = Body("Insect", x, 1.5f, 1, -50);
+            var go = Body("Insect", x, 1.5f, 1.5f, -50);
             var bolt = Prefab("PoisonBolt", p =>
             {
                 p.Add<SpriteRenderer>(r => r.sprite = Art("PoisonBolt"));
@@ -101,7 +102,7 @@ namespace Host
                 i.FoodToGive = 10;
                 i.Projectile = bolt.GetComponent<PoisonProjectile>();
                 i.FireProjectileEffect = Effect("BoltMuzzle");
-                i.ProjectileFireLocation = Obj("Stinger", go, -0.9f, 0.3f).transform;
+                i.ProjectileFireLocation = Obj("Stinger", go, -0.9f, 0.8f).transform;
                 i.Player = rig.Player.transform;
                 i.DestroyedEffect = Effect("InsectDeath");
                 i.Effect = Effect("Hit");

@@ -133,6 +133,27 @@ public class LevelTests
     }
 
     [Fact]
+    public void LandingOnTheFrogOrTheInsectThrowsThePlayerUpUnhurtWhileTheFrogsSideHurts()
+    {
+        Start();
+        var frog = game.Find<FrogAI>("Frog");
+        var body = player.GetComponent<CharacterController2D>();
+        foreach (var x in new[] { 60f, 103f })
+        {
+            player.transform.position = new Vector3(x, 4, 0);
+            game.Do("wait 0.3");
+            Assert.Equal(150, player.Health);
+            Assert.True(body.Velocity.y > 0);
+            Assert.Equal(x == 60, frog.Animator.Parameters["_Stunned"]);
+        }
+        Assert.False(game.Printed("[sound] PlayerHit"));
+
+        PlaceAt(59);
+        game.Do("wait 0.1");
+        Assert.Equal(140, player.Health);
+    }
+
+    [Fact]
     public void APoisonBoltTicksUntilItRunsOutOrThePlayerIsHealed()
     {
         Start();
