@@ -92,6 +92,7 @@ namespace Host
                 f.Location1 = Obj("LeftFoot", feet, -0.2f, 0).transform;
                 f.Location2 = Obj("RightFoot", feet, 0.2f, 0).transform;
                 f.FootstepEffect = Effect("Dust");
+                f.yOffset = 0.25f;
             });
             Player.InvisTime = 1;
             Player.FlashInterval = 0.1f;

@@ -186,8 +186,8 @@ public class ArenaManager : MonoBehaviour
             {
                 // Insects are placed at a depth of 14 before being created, instead of at the
                 // spawn point's own z.
-                PlayerRandom.position = new Vector3(PlayerRandom.position.x, PlayerRandom.position.y, 14f);
-                GameObject EnemyClone = Instantiate(InsectPrefab, PlayerRandom.position, Quaternion.identity);
+                Vector3 InsectPosition = new Vector3(PlayerRandom.position.x, PlayerRandom.position.y, 14f);
+                GameObject EnemyClone = Instantiate(InsectPrefab, InsectPosition, Quaternion.identity);
                 EnemyClone.GetComponent<InsectAI>().arena = this.gameObject.GetComponent<ArenaManager>();
                 EnemyClone.GetComponent<InsectAI>().sfx = sfx;
                 EnemyClone.GetComponent<InsectAI>().Player = Player;

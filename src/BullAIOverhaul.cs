@@ -224,7 +224,7 @@ public class BullAIOverhaul : MonoBehaviour, ITakeDamage
                 Interrupt();
         }
 
-        if (Health < 0)
+        if (Health <= 0)
         {
             Instantiate(DestroyedEffect, transform.position, transform.rotation);
             AudioSource.PlayClipAtPoint(sfx.BullGrowl1, transform.position);

@@ -192,7 +192,7 @@ public class FrogAI : MonoBehaviour, ITakeDamage
             _Stunned = true;
             _StunTimer = 0.3f;
             IsWalking = false;
-            otherController.SetForce(new Vector2(-1 * Mathf.Sign(velocity.x) * Mathf.Clamp(Mathf.Abs(velocity.x) * 6, 10, 5),
+            otherController.SetForce(new Vector2(-1 * Mathf.Sign(velocity.x) * Mathf.Clamp(Mathf.Abs(velocity.x) * 6, 5, 10),
             -1 * Mathf.Sign(velocity.y) * Mathf.Clamp(Mathf.Abs(velocity.y) * 2, 5, 25)));
             return;
         }
@@ -275,7 +275,7 @@ public class FrogAI : MonoBehaviour, ITakeDamage
             Health -= damage;
         }
 
-        if (Health < 0)
+        if (Health <= 0)
         {
             AudioSource.PlayClipAtPoint(sfx.FrogGrowl1, transform.position);
             Instantiate(DestroyedEffect, transform.position, transform.rotation);

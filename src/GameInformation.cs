@@ -352,6 +352,12 @@ public class GameInformation : MonoBehaviour
 
         VV = 0;
 
+        // Item Bought
+        GameInformation.Item1 = false;
+        GameInformation.Item2 = false;
+        GameInformation.Item3 = false;
+        GameInformation.Item4 = false;
+
         // Stats
         GameInformation.S1 = false;
         GameInformation.S2 = false;

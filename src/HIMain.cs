@@ -31,7 +31,6 @@ public class HIMain : MonoBehaviour
 
     void Start()
     {
-        UpdateResources();
         if(GameInformation.PlayerName == "Torvald" || GameInformation.PlayerName == "Quillet")
         {
             Wololo.Play();
@@ -76,6 +75,7 @@ public class HIMain : MonoBehaviour
            GameInformation.Item3 = true;
            GameInformation.Item4 = true;
         }
+        UpdateResources();
         string ModeText = PlayerPrefs.GetString(GameInformation.LoadedSave + "DIFFICULTY");
         if (ModeText == string.Empty || ModeText == null)
         {

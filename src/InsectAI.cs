@@ -483,7 +483,7 @@ public class InsectAI : MonoBehaviour, ITakeDamage
             IsWalking = false;
 
             // In y, a falling player (negative vy) is pushed upward by between 5 and 25.
-            CC.SetForce(new Vector2(-1 * Mathf.Sign(knockbackvelocity.x) * Mathf.Clamp((Mathf.Abs(knockbackvelocity.x) * 6f), 10f, 5f), -1 * Mathf.Sign(knockbackvelocity.y) * Mathf.Clamp(Mathf.Abs(knockbackvelocity.y) * 2f, 5f, 25f)));
+            CC.SetForce(new Vector2(-1 * Mathf.Sign(knockbackvelocity.x) * Mathf.Clamp((Mathf.Abs(knockbackvelocity.x) * 6f), 5f, 10f), -1 * Mathf.Sign(knockbackvelocity.y) * Mathf.Clamp(Mathf.Abs(knockbackvelocity.y) * 2f, 5f, 25f)));
         }
         else
         {
@@ -513,8 +513,8 @@ public class InsectAI : MonoBehaviour, ITakeDamage
             Interrupt();
         }
 
-        // Death needs Health below zero; reaching exactly zero leaves the insect alive.
-        if (Health < 0)
+        // Death comes once Health reaches zero.
+        if (Health <= 0)
         {
             Destroy(FlyAudio);
             AudioSource.PlayClipAtPoint(sfx.InsectBreath, transform.position);

@@ -45,7 +45,8 @@ public class LoadScene : MonoBehaviour
 
     void OnGUI()
     {
-        blackvalue += FadeDirection * FadeSpeed * Time.deltaTime;
+        if (Event.current.type == EventType.Repaint)
+            blackvalue += FadeDirection * FadeSpeed * Time.deltaTime;
         blackvalue = Mathf.Clamp01(blackvalue);
         GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, blackvalue);
         GUI.depth = DrawDepth;

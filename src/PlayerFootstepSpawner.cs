@@ -53,24 +53,24 @@ public class PlayerFootstepSpawner : MonoBehaviour
 	public void PlayFootstep1()
 	{
 		StepAfterJump = false;
-		Location1.position += OffsetLocation;
+		Vector3 SpawnLocation1 = Location1.position + OffsetLocation;
 
 		if (playercontroller.State.IsGrounded == true)
 		{
 				AudioSource.PlayClipAtPoint (Footstep1, transform.position);
-				Instantiate (FootstepEffect, Location1.position, Quaternion.identity);
+				Instantiate (FootstepEffect, SpawnLocation1, Quaternion.identity);
 		}
 	}
 
 	public void PlayFootstep2()
 	{
 		StepAfterJump = false;
-		Location2.position += OffsetLocation;
+		Vector3 SpawnLocation2 = Location2.position + OffsetLocation;
 
 		if (playercontroller.State.IsGrounded == true)
 		{
 				AudioSource.PlayClipAtPoint (Footstep2, transform.position);
-				Instantiate (FootstepEffect, Location2.position, Quaternion.identity);
+				Instantiate (FootstepEffect, SpawnLocation2, Quaternion.identity);
 		}
 
 	}

@@ -37,6 +37,9 @@ public class LevelTests
         game.Lines.Clear();
         game.Do("press Jump", "wait 1");
         Assert.True(game.Printed("[sound] Footstep1"));
+        var dust = Engine.SceneObjects().Where(g => g.name == "Dust(Clone)").ToList();
+        Assert.NotEmpty(dust);
+        Assert.All(dust, d => Assert.Equal(0.25, d.transform.position.y, 3));
     }
 
     [Fact]
@@ -116,12 +119,11 @@ public class LevelTests
         game.Do("key N", "wait 0.2");
         Assert.Equal(1, frog.Health);
         frog.TakeDamage(1, Hitbox);
-        frog.TakeDamage(1, Hitbox);
         var bull = game.Find<BullAIOverhaul>("Bull");
         var insect = game.Find<InsectAI>("Insect");
-        for (int i = 0; i < 4; i++)
-            bull.TakeDamage(1, Hitbox);
         for (int i = 0; i < 3; i++)
+            bull.TakeDamage(1, Hitbox);
+        for (int i = 0; i < 2; i++)
             insect.TakeDamage(1, Hitbox);
         game.Do("wait 0.1");
 
@@ -138,12 +140,18 @@ public class LevelTests
         Start();
         var frog = game.Find<FrogAI>("Frog");
         var body = player.GetComponent<CharacterController2D>();
+        // The throw back is 6 times the speed across, kept between 5 and 10: 5 for a still player
+        // dropped on the frog, 10 for one running onto the insect.
         foreach (var x in new[] { 60f, 103f })
         {
             player.transform.position = new Vector3(x, 4, 0);
-            game.Do("wait 0.3");
+            body.SetForce(new Vector2(0, 0));
+            game.Do(x == 60 ? "release Right" : "press Right");
+            while (body.Velocity.y <= 0)
+                game.Do("wait 0.016");
+            Assert.Equal(x == 60 ? -5 : -10, body.Velocity.x);
+            game.Do("release Right", "wait 0.2");
             Assert.Equal(150, player.Health);
-            Assert.True(body.Velocity.y > 0);
             Assert.Equal(x == 60, frog.Animator.Parameters["_Stunned"]);
         }
         Assert.False(game.Printed("[sound] PlayerHit"));

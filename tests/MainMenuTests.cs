@@ -108,7 +108,7 @@ public class MainMenuTests
             GameInformation.Item3 = GameInformation.A2 = GameInformation.L2 = true;
             slots[slot - 1].save();
             GameInformation.ClearInformationCache();
-            GameInformation.Item3 = false;
+            Assert.False(GameInformation.Item3);
             slots[slot - 1].load();
             GameInformation.LoadedSave = slot;
             GameInformation.CreateInformationCache();

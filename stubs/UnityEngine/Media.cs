@@ -101,6 +101,15 @@ namespace UnityEngine
         }
     }
 
+    public enum EventType { Repaint }
+
+    /// <summary>The event OnGUI is called for: the stand-in calls it once a frame, for the repaint.</summary>
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type { get { return EventType.Repaint; } }
+    }
+
     public static class Gizmos
     {
         public static readonly List<(Vector3 from, Vector3 to)> Lines = new List<(Vector3, Vector3)>();
