@@ -74,7 +74,7 @@ public class HIBlacksmith : MonoBehaviour
 
     public void StatsUpdater()
     {
-        _ItemImage.GetComponent<Image>().enabled = false;
+        _ItemImage.enabled = false;
         _ItemName.text = "None";
         NotObtained.gameObject.SetActive(false);
         CraftButton.GetComponentInChildren<Text>().text = "Craft";
@@ -128,8 +128,8 @@ public class HIBlacksmith : MonoBehaviour
         if (recipe.ItemRequired)
         {
             _ItemName.text = recipe.ItemName;
-            _ItemImage.GetComponent<Image>().sprite = recipe.ItemImage;
-            _ItemImage.GetComponent<Image>().enabled = true;
+            _ItemImage.sprite = recipe.ItemImage;
+            _ItemImage.enabled = true;
 
             if (recipe.ItemDBName == "Item1")
             {

@@ -402,12 +402,12 @@ public class InsectAI : MonoBehaviour, ITakeDamage
 
         if (FireProjectileEffect != null)
         {
-            GameObject effect = (GameObject)Instantiate(FireProjectileEffect, ProjectileFireLocation.position, ProjectileFireLocation.rotation);
+            GameObject effect = Instantiate(FireProjectileEffect, ProjectileFireLocation.position, ProjectileFireLocation.rotation);
             // Parenting the muzzle effect to the insect makes it follow the insect's movement.
             effect.transform.parent = transform;
         }
         AudioSource.PlayClipAtPoint(sfx.InsectFire, transform.position);
-        var instance = (Projectile)Instantiate(Projectile, ProjectileFireLocation.position, ProjectileFireLocation.rotation);
+        var instance = Instantiate(Projectile, ProjectileFireLocation.position, ProjectileFireLocation.rotation);
         instance.Initialize(gameObject, _BoltDirection, _controller.Velocity);
         // Clearing the flag lets the next close-range frame roll a new action.
         _ChoiceMade = false;

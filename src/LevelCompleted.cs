@@ -116,8 +116,8 @@ public class LevelCompleted : MonoBehaviour
         if (Cache.SFound == true)
         {
             SpecialText.text = Cache.SDisplay;
-            SpecialImage.GetComponent<Image>().sprite = Cache.SImg;
-            SpecialImage.GetComponent<Image>().enabled = true;
+            SpecialImage.sprite = Cache.SImg;
+            SpecialImage.enabled = true;
 
             // SName is matched against four item flags. A name that matches none still shows the
             // item but sets no flag.

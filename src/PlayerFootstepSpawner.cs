@@ -21,7 +21,7 @@ public class PlayerFootstepSpawner : MonoBehaviour
 
 	void Start () 
 	{
-		playercontroller = GetComponentInParent (typeof(CharacterController2D)) as CharacterController2D;
+		playercontroller = GetComponentInParent<CharacterController2D> ();
 		OffsetLocation = new Vector3 (0, yOffset, 0);
 	}
 

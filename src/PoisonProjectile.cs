@@ -50,7 +50,7 @@ public class PoisonProjectile : Projectile, ITakeDamage
         takeDamage.TakeDamage(Damage, gameObject);
         // Requires the target to carry a PoisonDamage component; its run restarts with this bolt's
         // damage, interval and tick count.
-        poison = (PoisonDamage)other.GetComponent("PoisonDamage");
+        poison = other.GetComponent<PoisonDamage>();
         poison.ActivatePoisonDamage(PDamage, PInterval, PTickAmount);
         
         DestroyProjectile();

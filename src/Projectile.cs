@@ -26,7 +26,7 @@ public abstract class Projectile : MonoBehaviour
         if (other.gameObject == Owner)
             return;
 
-        var takeDamage = (ITakeDamage)other.GetComponent(typeof(ITakeDamage));
+        var takeDamage = other.GetComponent<ITakeDamage>();
         if (takeDamage != null)
         {
             OnCollideTakeDamage(other, takeDamage);

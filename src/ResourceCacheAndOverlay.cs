@@ -43,8 +43,8 @@ public class ResourceCacheAndOverlay : MonoBehaviour
 		// The item icon is only ever turned on here, never hidden again.
 		if (SFound == true)
 		{
-			OverlayItem.GetComponent<Image>().sprite = SImg;
-			OverlayItem.GetComponent<Image>().enabled = true;
+			OverlayItem.sprite = SImg;
+			OverlayItem.enabled = true;
 		}
 	}
 }

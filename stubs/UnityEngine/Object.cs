@@ -132,10 +132,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
-
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
         public T[] GetComponentsInChildren<T>()
@@ -143,15 +139,15 @@ namespace UnityEngine
             return Engine.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
         }
 
-        public Component GetComponentInParent(Type type)
+        public T GetComponentInParent<T>()
         {
             for (var t = transform; !(t is null); t = t.parent)
             {
-                var found = t.gameObject.GetComponent(type);
+                var found = t.gameObject.GetComponent<T>();
                 if (!(found is null))
                     return found;
             }
-            return null;
+            return default;
         }
     }
 
@@ -164,11 +160,9 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
+        public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
     }
 
     public class Behaviour : Component
