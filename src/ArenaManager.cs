@@ -120,17 +120,17 @@ public class ArenaManager : MonoBehaviour
 
     void CreateAnnouncer(AudioClip audio)
     {
-        GameObject HE = new GameObject("AnnouncerAudio");
-        HE.transform.SetParent(Player.gameObject.transform);
-        HE.transform.localPosition = Vector3.zero;
-        AudioSource HE_A = HE.AddComponent<AudioSource>();
-        HE_A.clip = audio;
+        GameObject Announcer = new GameObject("AnnouncerAudio");
+        Announcer.transform.SetParent(Player.gameObject.transform);
+        Announcer.transform.localPosition = Vector3.zero;
+        AudioSource AnnouncerAudio = Announcer.AddComponent<AudioSource>();
+        AnnouncerAudio.clip = audio;
         // A spatial blend of 0 plays the clip fully in 2D, so its loudness does not depend on
         // where the listener is.
-        HE_A.spatialBlend = 0.0f;
-        HE_A.volume = 0.8f;
-        HE_A.Play();
-        HE.AddComponent<AutoDestroyAudioObject>();
+        AnnouncerAudio.spatialBlend = 0.0f;
+        AnnouncerAudio.volume = 0.8f;
+        AnnouncerAudio.Play();
+        Announcer.AddComponent<AutoDestroyAudioObject>();
     }
 
     void StartWave()
@@ -157,27 +157,27 @@ public class ArenaManager : MonoBehaviour
             // Gives 1, 2 or 3 with equal chance, which selects a frog, a bull or an insect below.
             int TypeOfEnemy = Random.Range(1, 4);
             int RightOrLeft = Random.Range(1, 5);
-            // PlayerRandom is the SpawnHeight transform itself, not a copy. Each spawn therefore
+            // SpawnPoint is the SpawnHeight transform itself, not a copy. Each spawn therefore
             // moves SpawnHeight to a random x between 7.5 and 75, keeping its current y and z.
-            Transform PlayerRandom = SpawnHeight;
-            float PlayerRandomHeight = Random.Range(7.5f, 75.0f);
-            PlayerRandom.position = new Vector3(PlayerRandomHeight, PlayerRandom.position.y, PlayerRandom.position.z);
+            Transform SpawnPoint = SpawnHeight;
+            float SpawnX = Random.Range(7.5f, 75.0f);
+            SpawnPoint.position = new Vector3(SpawnX, SpawnPoint.position.y, SpawnPoint.position.z);
 
 
             if (TypeOfEnemy == 1)
             {
-                GameObject EnemyClone = Instantiate(FrogPrefab, PlayerRandom.position, Quaternion.identity);
+                GameObject EnemyClone = Instantiate(FrogPrefab, SpawnPoint.position, Quaternion.identity);
                 // Each enemy is handed this manager, the sound manager and the player; frogs and
                 // bulls also get the camera for their shake component.
-                EnemyClone.GetComponent<FrogAI>().arena = this.gameObject.GetComponent<ArenaManager>();
+                EnemyClone.GetComponent<FrogAI>().arena = this;
                 EnemyClone.GetComponent<FrogAI>().sfx = sfx;
                 EnemyClone.GetComponent<FrogAI>().Player = Player;
                 EnemyClone.GetComponent<CameraShake>().MainCamera = cam;
             }
             else if (TypeOfEnemy == 2)
             {
-                GameObject EnemyClone = Instantiate(BullPrefab, PlayerRandom.position, Quaternion.identity);
-                EnemyClone.GetComponent<BullAIOverhaul>().arena = this.gameObject.GetComponent<ArenaManager>();
+                GameObject EnemyClone = Instantiate(BullPrefab, SpawnPoint.position, Quaternion.identity);
+                EnemyClone.GetComponent<BullAIOverhaul>().arena = this;
                 EnemyClone.GetComponent<BullAIOverhaul>().sfx = sfx;
                 EnemyClone.GetComponent<BullAIOverhaul>().Player = Player;
                 EnemyClone.GetComponent<CameraShake>().MainCamera = cam;
@@ -186,9 +186,9 @@ public class ArenaManager : MonoBehaviour
             {
                 // Insects are placed at a depth of 14 before being created, instead of at the
                 // spawn point's own z.
-                Vector3 InsectPosition = new Vector3(PlayerRandom.position.x, PlayerRandom.position.y, 14f);
+                Vector3 InsectPosition = new Vector3(SpawnPoint.position.x, SpawnPoint.position.y, 14f);
                 GameObject EnemyClone = Instantiate(InsectPrefab, InsectPosition, Quaternion.identity);
-                EnemyClone.GetComponent<InsectAI>().arena = this.gameObject.GetComponent<ArenaManager>();
+                EnemyClone.GetComponent<InsectAI>().arena = this;
                 EnemyClone.GetComponent<InsectAI>().sfx = sfx;
                 EnemyClone.GetComponent<InsectAI>().Player = Player;
             }

@@ -15,10 +15,9 @@ public class GiveHealth : MonoBehaviour, IPlayerRespawnListener
         if (player == null)
             return;
 
-        int ph = player.MaxHealth;
         // The inspector value is overwritten on every pickup: a MaxHealth of 150 gives
         // RoundToInt(75) = 75.
-        HealthToGive = Mathf.RoundToInt(0.5f * ph);
+        HealthToGive = Mathf.RoundToInt(0.5f * player.MaxHealth);
 
         player.GiveHealth(HealthToGive, gameObject);
         Instantiate(Effect, transform.position, transform.rotation);

@@ -32,7 +32,7 @@ public class HIBlacksmith : MonoBehaviour
 
     int Selected;
 
-    string temp;
+    string SelectedWeaponName;
 
     RecipeHolder recipe;
 
@@ -87,17 +87,17 @@ public class HIBlacksmith : MonoBehaviour
         CraftingAllowed = true;
         if (Selected == 0)
         {
-            temp = Sword.GetComponentInChildren<Text>().text;
+            SelectedWeaponName = Sword.GetComponentInChildren<Text>().text;
         }
         else if (Selected == 1)
         {
-            temp = Axe.GetComponentInChildren<Text>().text;
+            SelectedWeaponName = Axe.GetComponentInChildren<Text>().text;
         }
         else if (Selected == 2)
         {
-            temp = Dagger.GetComponentInChildren<Text>().text;
+            SelectedWeaponName = Dagger.GetComponentInChildren<Text>().text;
         }
-        GameObject Weapon = WeaponRecipes.transform.FindChild(temp).gameObject;
+        GameObject Weapon = WeaponRecipes.transform.FindChild(SelectedWeaponName).gameObject;
         recipe = Weapon.GetComponentInChildren<RecipeHolder>();
         _BLevel.text = recipe.Blevel.ToString();
         _WCost.text = recipe.Wcost.ToString();

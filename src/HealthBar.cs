@@ -16,8 +16,8 @@ public class HealthBar : MonoBehaviour
     {
         // Example: 50 of 100 gives 0.5, a half-width bar midway between the colours. Full health
         // (1) shows MinHealthColor.
-        float xn = (float)Player.Health / Player.MaxHealth;
-        ForegroundSprite.localScale = new Vector3(xn, 1, 1);
-        ForeGroundRenderer.color = Color.Lerp(MaxHealthColor, MinHealthColor, xn);
+        float healthFraction = (float)Player.Health / Player.MaxHealth;
+        ForegroundSprite.localScale = new Vector3(healthFraction, 1, 1);
+        ForeGroundRenderer.color = Color.Lerp(MaxHealthColor, MinHealthColor, healthFraction);
     }
 }

@@ -273,9 +273,9 @@ public class InsectAI : MonoBehaviour, ITakeDamage
     {
         // GameObject.Find searches the whole scene, so while any insect's fly sound exists no
         // other insect creates one, and FlyAudio keeps its earlier reference.
-        GameObject tester = GameObject.Find("TempFlyAudio");
+        GameObject existingFlyAudio = GameObject.Find("TempFlyAudio");
 
-        if (tester != null)
+        if (existingFlyAudio != null)
             return;
 
 
@@ -501,11 +501,11 @@ public class InsectAI : MonoBehaviour, ITakeDamage
 
     public void TakeDamage(int damage, GameObject instigator)
     {
-        var test = instigator.GetComponent<Projectile>();
+        var projectile = instigator.GetComponent<Projectile>();
 
         // Only an instigator carrying both Projectile and PlayerAttackCollider (the player's
         // melee) costs health. Any other instigator goes straight to the death check.
-        if (test != null && test.GetComponent<PlayerAttackCollider>() != null)
+        if (projectile != null && projectile.GetComponent<PlayerAttackCollider>() != null)
         {
             AudioSource.PlayClipAtPoint(sfx.InsectScreech, transform.position);
             Instantiate(Effect, transform.position, transform.rotation);

@@ -13,7 +13,7 @@ public class PoisonDamage : MonoBehaviour
     public ColorFlasher flasher;
     int _Damage;
     int _TickAmount;
-    int i;
+    int _TicksDealt;
     float _Interval;
     float _Timer;
 
@@ -35,7 +35,7 @@ public class PoisonDamage : MonoBehaviour
             return;
         }
 
-        else if (i <= _TickAmount)
+        else if (_TicksDealt <= _TickAmount)
         {
             _Timer -= Time.deltaTime;
 
@@ -53,12 +53,12 @@ public class PoisonDamage : MonoBehaviour
 
                 // The counter starts at 0 and ticking continues while it is at most _TickAmount. A
                 // tick amount of 3 therefore deals 4 ticks.
-                i++;
+                _TicksDealt++;
                 _Timer = _Interval;
             }
         }   
 
-        else if(i > _TickAmount)
+        else if(_TicksDealt > _TickAmount)
         {
             PoisonActive = false;
             flasher.StopPoisonEffect();
@@ -79,7 +79,7 @@ public class PoisonDamage : MonoBehaviour
         _TickAmount = tickamount;
         // The first tick lands one full interval after activation, not at once.
         _Timer = interval;
-        i = 0;
+        _TicksDealt = 0;
     }
 
     public void InterruptPoisonDamage()
