@@ -131,16 +131,16 @@ public class MainMenu : MonoBehaviour
 	}
 	public void ActivateNewGameMenu(bool action)
 	{
-		MenuActivator.gameObject.SetActive (action ? false : true);
-		CreditsButton.SetActive (action ? false : true);
-		NewGameMenuActivator.gameObject.SetActive (action ? true : false);
-		ValidCheckerActive = action ? true : false;
+		MenuActivator.gameObject.SetActive (!action);
+		CreditsButton.SetActive (!action);
+		NewGameMenuActivator.gameObject.SetActive (action);
+		ValidCheckerActive = action;
 	}
 
 	public void ActivateSlotSelectorMenu(bool action)
 	{
-		NewGameMenuActivator.gameObject.SetActive (action ? false : true);
-		SlotSelectorActivator.gameObject.SetActive (action ? true : false);
+		NewGameMenuActivator.gameObject.SetActive (!action);
+		SlotSelectorActivator.gameObject.SetActive (action);
 		LoadSaveSlotSelector ();
 	}
 

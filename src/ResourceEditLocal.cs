@@ -78,8 +78,8 @@ public class ResourceEditLocal : MonoBehaviour, ITakeDamage
         if (projectile != null)
         {
             //Check to see if the projectile is the player attack collider
-            var Collider = projectile.GetComponent<PlayerAttackCollider>();
-            if (Collider != null)
+            var attackCollider = projectile.GetComponent<PlayerAttackCollider>();
+            if (attackCollider != null)
             {
                 Health -= damage;
             }
