@@ -142,17 +142,17 @@ public class LevelTests
         var body = player.GetComponent<CharacterController2D>();
         // The throw back is 6 times the speed across, kept between 5 and 10: 10 for a player running
         // onto the frog, 5 for a still one dropped on the insect.
-        foreach (var x in new[] { 60f, 103f })
+        foreach (var (x, onFrog, throwBack) in new[] { (60f, true, -10f), (103f, false, -5f) })
         {
             player.transform.position = new Vector3(x, 4, 0);
             body.SetForce(new Vector2(0, 0));
-            game.Do(x == 60 ? "press Right" : "release Right");
+            game.Do(onFrog ? "press Right" : "release Right");
             for (int frame = 0; frame < 60 && body.Velocity.y <= 0; frame++)
                 game.Do("wait 0.016");
-            Assert.Equal(x == 60 ? -10 : -5, body.Velocity.x);
+            Assert.Equal(throwBack, body.Velocity.x);
             game.Do("release Right", "wait 0.2");
             Assert.Equal(150, player.Health);
-            Assert.Equal(x == 60, frog.Animator.Parameters["_Stunned"]);
+            Assert.Equal(onFrog, frog.Animator.Parameters["_Stunned"]);
         }
         Assert.False(game.Printed("[sound] PlayerHit"));
 
